@@ -54,6 +54,7 @@ namespace LiveSplit.Darksiders2
             this.AutoSplitEnabled = DEFAULT_AUTOSPLIT_ENABLED;
             this.No_LoadsEnabled = DEFAULT_NO_LOADS_ENABLED;
             this.LayoutBarVisible = DEFAULT_HIDE_LAYOUTBAR;
+            this.AutoResetEnabled = DEFAULT_AUTORESET_ENABLED;
             this.TrainingModeEnabled = DEFAULT_TRAININGMODE_ENABLED;
 
             for (int i = 0; i < cLBxSplits.Items.Count; i++)
