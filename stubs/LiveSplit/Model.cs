@@ -35,7 +35,7 @@ namespace LiveSplit.Model
         public TimingMethod CurrentTimingMethod { get; set; }
         public LayoutSettings LayoutSettings { get; } = new LayoutSettings();
         internal DateTime AttemptStarted { get; set; }
-        public bool IsGameTimeInitialized { get; internal set; }
+        internal bool IsGameTimeInitialized { get; set; }
         public TimeSpan LoadingTimes { get; set; }
 
         /// <summary>A pause in progress counts as loading time once it ends.</summary>
