@@ -2,6 +2,7 @@
 // Usage: Host.exe [layout-settings.xml]
 using LiveSplit.Darksiders2;
 using LiveSplit.Model;
+using LiveSplit.TimeFormatters;
 using LiveSplit.UI;
 using System;
 using System.Drawing;
@@ -45,12 +46,13 @@ namespace Host
             layout.Paint += (s, e) => component.DrawVertical(e.Graphics, state, layout.Width, new Region(layout.ClientRectangle));
 
             var invalidator = new PanelInvalidator(layout);
+            var formatter = new RegularTimeFormatter(TimeAccuracy.Hundredths);
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
                 component.Update(invalidator, state, layout.Width, layout.Height, LayoutMode.Vertical);
                 var time = state.CurrentTime;
-                status.Text = $"Phase: {state.CurrentPhase}  Split index: {state.CurrentSplitIndex}  Real time: {time.RealTime:hh\\:mm\\:ss\\.ff}  Game time: {time.GameTime:hh\\:mm\\:ss\\.ff}";
+                status.Text = $"Phase: {state.CurrentPhase}  Split index: {state.CurrentSplitIndex}  Real time: {formatter.Format(time.RealTime)}  Game time: {formatter.Format(time.GameTime)}";
             };
             timer.Start();
 

@@ -47,7 +47,7 @@ namespace LiveSplit.Model
                 if (value && !_isGameTimePaused)
                     _pauseStarted = DateTime.UtcNow;
                 else if (!value && _isGameTimePaused)
-                    LoadingTimes += DateTime.UtcNow - Later(_pauseStarted, AttemptStarted);
+                    LoadingTimes += PauseLength(DateTime.UtcNow);
                 _isGameTimePaused = value;
             }
         }
@@ -58,12 +58,13 @@ namespace LiveSplit.Model
             {
                 var now = DateTime.UtcNow;
                 var real = CurrentPhase == TimerPhase.NotRunning ? TimeSpan.Zero : now - AttemptStarted;
-                var pause = _isGameTimePaused && CurrentPhase != TimerPhase.NotRunning ? now - Later(_pauseStarted, AttemptStarted) : TimeSpan.Zero;
+                var pause = _isGameTimePaused && CurrentPhase != TimerPhase.NotRunning ? PauseLength(now) : TimeSpan.Zero;
                 return new Time { RealTime = real, GameTime = IsGameTimeInitialized ? real - LoadingTimes - pause : (TimeSpan?)null };
             }
         }
 
-        private static DateTime Later(DateTime a, DateTime b) => a > b ? a : b;
+        /// <summary>How long the pause in progress has lasted in this attempt.</summary>
+        private TimeSpan PauseLength(DateTime now) => now - (_pauseStarted > AttemptStarted ? _pauseStarted : AttemptStarted);
 
         internal void RaiseOnStart() => OnStart?.Invoke(this, EventArgs.Empty);
     }
