@@ -72,12 +72,14 @@ namespace LiveSplit.Darksiders2
                 out bool parsedAutoSplitEnabled) ? parsedAutoSplitEnabled : DEFAULT_AUTOSPLIT_ENABLED) : false;
             No_LoadsEnabled = (settings["No_LoadsEnabled"] != null) ? (bool.TryParse(settings["No_LoadsEnabled"].InnerText,
                 out bool parsedNo_LoadsEnabled) ? parsedNo_LoadsEnabled : DEFAULT_NO_LOADS_ENABLED) : false;
-            // LayoutBarVisible and AutoResetEnabled use their defaults both when the element is
-            // missing and when it cannot be parsed.
+            // LayoutBarVisible, AutoResetEnabled and TrainingModeEnabled use their defaults both when
+            // the element is missing and when it cannot be parsed.
             LayoutBarVisible = (settings["LayoutBarVisible"] != null) ? (bool.TryParse(settings["LayoutBarVisible"].InnerText,
                 out bool parsedLayoutEnabled) ? parsedLayoutEnabled : DEFAULT_HIDE_LAYOUTBAR) : DEFAULT_HIDE_LAYOUTBAR;
             AutoResetEnabled = (settings["AutoResetEnabled"] != null) ? (bool.TryParse(settings["AutoResetEnabled"].InnerText,
                 out bool parsedAutoResetEnabled) ? parsedAutoResetEnabled : DEFAULT_AUTORESET_ENABLED) : DEFAULT_AUTORESET_ENABLED;
+            TrainingModeEnabled = (settings["TrainingModeEnabled"] != null) ? (bool.TryParse(settings["TrainingModeEnabled"].InnerText,
+                out bool parsedTrainingModeEnabled) ? parsedTrainingModeEnabled : DEFAULT_TRAININGMODE_ENABLED) : DEFAULT_TRAININGMODE_ENABLED;
             
 
             for (int i = 0; i < cLBxSplits.Items.Count; i++)
@@ -121,6 +123,7 @@ namespace LiveSplit.Darksiders2
             settingsNode.AppendChild(ToElement(doc, "No_LoadsEnabled", this.No_LoadsEnabled));
             settingsNode.AppendChild(ToElement(doc, "LayoutBarVisible", this.LayoutBarVisible));
             settingsNode.AppendChild(ToElement(doc, "AutoResetEnabled", this.AutoResetEnabled));
+            settingsNode.AppendChild(ToElement(doc, "TrainingModeEnabled", this.TrainingModeEnabled));
 
             // Every split is written, ticked or not, so a later load can tell an explicit false
             // from a missing key.
