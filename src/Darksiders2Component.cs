@@ -28,10 +28,10 @@ namespace LiveSplit.Darksiders2
         private GameMemory _gameMemory;
 
         /*INSTANCING CLASSES HERE*/
-        public Darksiders2Component(LiveSplitState state, bool istLayoutComponent)
+        public Darksiders2Component(LiveSplitState state, bool isLayoutComponent)
         {
             _state = state;
-            this.IsLayoutComponent = istLayoutComponent;
+            this.IsLayoutComponent = isLayoutComponent;
             Settings = new Darksiders2Settings();
 
             InternalComponent = new InfoTimeComponent("Without Loads", null, new RegularTimeFormatter(TimeAccuracy.Hundredths));
