@@ -16,7 +16,7 @@ namespace LiveSplit.Darksiders2
         private void InitializeComponent()
         {
             this.ds2noloadsGrp = new System.Windows.Forms.GroupBox();
-            this.hideBarCbx = new System.Windows.Forms.CheckBox();
+            this.showBarCbx = new System.Windows.Forms.CheckBox();
             this.no_loadsCbx = new System.Windows.Forms.CheckBox();
             this.autosplitGrp = new System.Windows.Forms.GroupBox();
             this.autoresetCbx = new System.Windows.Forms.CheckBox();
@@ -34,7 +34,7 @@ namespace LiveSplit.Darksiders2
             // 
             // ds2noloadsGrp
             // 
-            this.ds2noloadsGrp.Controls.Add(this.hideBarCbx);
+            this.ds2noloadsGrp.Controls.Add(this.showBarCbx);
             this.ds2noloadsGrp.Controls.Add(this.no_loadsCbx);
             this.ds2noloadsGrp.Location = new System.Drawing.Point(9, 3);
             this.ds2noloadsGrp.Name = "ds2noloadsGrp";
@@ -43,15 +43,15 @@ namespace LiveSplit.Darksiders2
             this.ds2noloadsGrp.TabStop = false;
             this.ds2noloadsGrp.Text = "Darksiders 2 - No Loads";
             // 
-            // hideBarCbx
+            // showBarCbx
             // 
-            this.hideBarCbx.AutoSize = true;
-            this.hideBarCbx.Location = new System.Drawing.Point(68, 19);
-            this.hideBarCbx.Name = "hideBarCbx";
-            this.hideBarCbx.Size = new System.Drawing.Size(103, 17);
-            this.hideBarCbx.TabIndex = 1;
-            this.hideBarCbx.Text = "Show Layoutbar";
-            this.hideBarCbx.UseVisualStyleBackColor = true;
+            this.showBarCbx.AutoSize = true;
+            this.showBarCbx.Location = new System.Drawing.Point(68, 19);
+            this.showBarCbx.Name = "showBarCbx";
+            this.showBarCbx.Size = new System.Drawing.Size(103, 17);
+            this.showBarCbx.TabIndex = 1;
+            this.showBarCbx.Text = "Show Layoutbar";
+            this.showBarCbx.UseVisualStyleBackColor = true;
             // 
             // no_loadsCbx
             // 
@@ -178,7 +178,7 @@ namespace LiveSplit.Darksiders2
         private System.Windows.Forms.CheckBox no_loadsCbx;
         private System.Windows.Forms.GroupBox autosplitGrp;
         private System.Windows.Forms.CheckBox autosplitCbx;
-        private System.Windows.Forms.CheckBox hideBarCbx;
+        private System.Windows.Forms.CheckBox showBarCbx;
         private System.Windows.Forms.Label crntActiveSplitsLabel;
         private System.Windows.Forms.CheckedListBox cLBxSplits;
         private System.Windows.Forms.Button selectSplitsBtn;

@@ -13,7 +13,7 @@ namespace LiveSplit.Darksiders2
         /// </summary>
         private const bool DEFAULT_AUTOSPLIT_ENABLED = true;
         private const bool DEFAULT_NO_LOADS_ENABLED = true;
-        private const bool DEFAULT_HIDE_LAYOUTBAR = false;
+        private const bool DEFAULT_LAYOUTBAR_VISIBLE = false;
         private const bool DEFAULT_SPLIT_CHECKED = true;
         private const bool DEFAULT_AUTORESET_ENABLED = true;
         private const bool DEFAULT_TRAININGMODE_ENABLED = false;
@@ -47,13 +47,13 @@ namespace LiveSplit.Darksiders2
             // component sees the change without any apply step.
             this.autosplitCbx.DataBindings.Add("Checked", this, "AutoSplitEnabled", false, DataSourceUpdateMode.OnPropertyChanged);
             this.no_loadsCbx.DataBindings.Add("Checked", this, "No_LoadsEnabled", false, DataSourceUpdateMode.OnPropertyChanged);
-            this.hideBarCbx.DataBindings.Add("Checked", this, "LayoutBarVisible", false, DataSourceUpdateMode.OnPropertyChanged);
+            this.showBarCbx.DataBindings.Add("Checked", this, "LayoutBarVisible", false, DataSourceUpdateMode.OnPropertyChanged);
             this.autoresetCbx.DataBindings.Add("Checked", this, "AutoResetEnabled", false, DataSourceUpdateMode.OnPropertyChanged);
             this.trainEnabled.DataBindings.Add("Checked", this, "TrainingModeEnabled", false, DataSourceUpdateMode.OnPropertyChanged);
             
             this.AutoSplitEnabled = DEFAULT_AUTOSPLIT_ENABLED;
             this.No_LoadsEnabled = DEFAULT_NO_LOADS_ENABLED;
-            this.LayoutBarVisible = DEFAULT_HIDE_LAYOUTBAR;
+            this.LayoutBarVisible = DEFAULT_LAYOUTBAR_VISIBLE;
             this.AutoResetEnabled = DEFAULT_AUTORESET_ENABLED;
             this.TrainingModeEnabled = DEFAULT_TRAININGMODE_ENABLED;
 
@@ -75,7 +75,7 @@ namespace LiveSplit.Darksiders2
             // LayoutBarVisible, AutoResetEnabled and TrainingModeEnabled use their defaults both when
             // the element is missing and when it cannot be parsed.
             LayoutBarVisible = (settings["LayoutBarVisible"] != null) ? (bool.TryParse(settings["LayoutBarVisible"].InnerText,
-                out bool parsedLayoutEnabled) ? parsedLayoutEnabled : DEFAULT_HIDE_LAYOUTBAR) : DEFAULT_HIDE_LAYOUTBAR;
+                out bool parsedLayoutBarVisible) ? parsedLayoutBarVisible : DEFAULT_LAYOUTBAR_VISIBLE) : DEFAULT_LAYOUTBAR_VISIBLE;
             AutoResetEnabled = (settings["AutoResetEnabled"] != null) ? (bool.TryParse(settings["AutoResetEnabled"].InnerText,
                 out bool parsedAutoResetEnabled) ? parsedAutoResetEnabled : DEFAULT_AUTORESET_ENABLED) : DEFAULT_AUTORESET_ENABLED;
             TrainingModeEnabled = (settings["TrainingModeEnabled"] != null) ? (bool.TryParse(settings["TrainingModeEnabled"].InnerText,

@@ -89,7 +89,7 @@ namespace Tests
                 form.Show();
                 foreach (var (box, read) in new (string, System.Func<bool>)[] {
                     ("autosplitCbx", () => settings.AutoSplitEnabled), ("no_loadsCbx", () => settings.No_LoadsEnabled),
-                    ("hideBarCbx", () => settings.LayoutBarVisible), ("autoresetCbx", () => settings.AutoResetEnabled),
+                    ("showBarCbx", () => settings.LayoutBarVisible), ("autoresetCbx", () => settings.AutoResetEnabled),
                     ("trainEnabled", () => settings.TrainingModeEnabled) })
                 {
                     var checkBox = (CheckBox)settings.Controls.Find(box, true).Single();
