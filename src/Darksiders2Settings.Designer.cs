@@ -25,11 +25,11 @@ namespace LiveSplit.Darksiders2
             this.crntActiveSplitsLabel = new System.Windows.Forms.Label();
             this.cLBxSplits = new System.Windows.Forms.CheckedListBox();
             this.autosplitCbx = new System.Windows.Forms.CheckBox();
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.trainingModeGrp = new System.Windows.Forms.GroupBox();
             this.trainEnabled = new System.Windows.Forms.CheckBox();
             this.ds2noloadsGrp.SuspendLayout();
             this.autosplitGrp.SuspendLayout();
-            this.groupBox1.SuspendLayout();
+            this.trainingModeGrp.SuspendLayout();
             this.SuspendLayout();
             // 
             // ds2noloadsGrp
@@ -136,15 +136,15 @@ namespace LiveSplit.Darksiders2
             this.autosplitCbx.Text = "Active";
             this.autosplitCbx.UseVisualStyleBackColor = true;
             // 
-            // groupBox1
+            // trainingModeGrp
             // 
-            this.groupBox1.Controls.Add(this.trainEnabled);
-            this.groupBox1.Location = new System.Drawing.Point(193, 3);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new System.Drawing.Size(106, 49);
-            this.groupBox1.TabIndex = 0;
-            this.groupBox1.TabStop = false;
-            this.groupBox1.Text = "Training Mode";
+            this.trainingModeGrp.Controls.Add(this.trainEnabled);
+            this.trainingModeGrp.Location = new System.Drawing.Point(193, 3);
+            this.trainingModeGrp.Name = "trainingModeGrp";
+            this.trainingModeGrp.Size = new System.Drawing.Size(106, 49);
+            this.trainingModeGrp.TabIndex = 0;
+            this.trainingModeGrp.TabStop = false;
+            this.trainingModeGrp.Text = "Training Mode";
             // 
             // trainEnabled
             // 
@@ -161,7 +161,7 @@ namespace LiveSplit.Darksiders2
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.autosplitGrp);
-            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.trainingModeGrp);
             this.Controls.Add(this.ds2noloadsGrp);
             this.Name = "Darksiders2Settings";
             this.Size = new System.Drawing.Size(470, 450);
@@ -169,8 +169,8 @@ namespace LiveSplit.Darksiders2
             this.ds2noloadsGrp.PerformLayout();
             this.autosplitGrp.ResumeLayout(false);
             this.autosplitGrp.PerformLayout();
-            this.groupBox1.ResumeLayout(false);
-            this.groupBox1.PerformLayout();
+            this.trainingModeGrp.ResumeLayout(false);
+            this.trainingModeGrp.PerformLayout();
             this.ResumeLayout(false);
         }
 
@@ -184,7 +184,7 @@ namespace LiveSplit.Darksiders2
         private System.Windows.Forms.Button selectSplitsBtn;
         private System.Windows.Forms.Button splitsClearBtn;
         private System.Windows.Forms.CheckBox autoresetCbx;
-        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.GroupBox trainingModeGrp;
         private System.Windows.Forms.CheckBox trainEnabled;
     }
 }
